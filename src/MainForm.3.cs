@@ -56,7 +56,6 @@ namespace CableTester
         TextBox textBox1;                   // update file selected
         ListBox FileSelectValue;			// file list of saved tests
         public USBDeviceList usbHIDDevices;   // usb handler
-        public uint MaxTransferSize { get; }   // max transfer size
 
         string Chosen_File_Cyacd;					// the file path and name
         Bootloader_Utils.CyBtldr_CommunicationsData comm_data;  // bootloader communication data
@@ -104,8 +103,81 @@ namespace CableTester
         Brush myBrushDarkGreen = new SolidBrush(Color.DarkGreen);
         Brush myBrushRed = new SolidBrush(Color.Red);
 
-        Image BatteryLevel1;
-        Image Warning;
+        Image BatteryLevel1 = Resources.BatteryLevel1;
+        Image Warning = Resources.Warning;
+        Image AudioWave = Resources.AudioWave;
+        Image BlueLeftRightArrows = Resources.BlueLeftRightArrows;
+        Image BlueRightArrow = Resources.BlueRightArrow;
+        Image BlueUPdownArrows = Resources.BlueUPdownArrows;
+        Image CableTestPlainbackgroundantialising = Resources.CableTestPlainbackgroundantialising;
+        Image CableTestWhite = Resources.CableTestWhite;
+        Image carriagereturn = Resources.carriagereturn;
+        Image checkmark = Resources.checkmark;
+        Image checkmarkorange = Resources.checkmarkorange;
+        Image Clock = Resources.Clock;
+        Image CoaxBlack = Resources.CoaxBlack;
+        Image CoaxBlackSmall = Resources.CoaxBlackSmall;
+        Image CoaxMedium = Resources.CoaxMedium;
+        Image CoaxWhite = Resources.CoaxWhite;
+        Image HomeBlack = Resources.HomeBlack;
+        Image LightBulb = Resources.LightBulb;
+        Image LinkBlink = Resources.LinkBlink;
+        Image LinkBlinkWhite = Resources.LinkBlinkWhite;
+        Image LinkLED = Resources.LinkLED;
+        Image Loopwhite = Resources.Loopwhite;
+        Image NetworkBlack = Resources.NetworkBlack;
+        Image Networkplainbackground = Resources.Networkplainbackground;
+        Image NetworkWhite = Resources.NetworkWhite;
+        Image PhoneBlack = Resources.PhoneBlack;
+        Image PhoneWhite = Resources.PhoneWhite;
+        Image Power = Resources.Power;
+        Image RJ45Black = Resources.RJ45Black;
+        Image RJ45white = Resources.RJ45white;
+        Image Ruler = Resources.Ruler;
+        Image SaveYellow = Resources.SaveYellow;
+        Image SetupBlack = Resources.SetupBlack;
+        Image SetupWhite = Resources.SetupWhite;
+        Image ToneBlack = Resources.ToneBlack;
+        Image TonePlainBackground = Resources.TonePlainBackground;
+        Image ToneWhite = Resources.ToneWhite;
+        Image Xmark = Resources.Xmark;
+
+        // The wire pens are 4 wide like myPenMulti; the white stripe drawn over a wire is narrower, so the wire's
+        // colour shows on both sides of it.
+        Pen myPen1 = new Pen(Color.DarkBlue, 2);                // screen dividers
+        Pen myPen2 = new Pen(Color.White, 1);                   // key bar dividers
+        Pen myPen3 = new Pen(Color.Orange, 3);                  // selected home screen button
+        Pen myPen4 = new Pen(Color.White, 2);                   // key bar symbol
+        Pen myPenBlack = new Pen(Color.Black, 4);
+        Pen myPenBrown = new Pen(Color.Brown, 4);
+        Pen myPenDarkBlue = new Pen(Color.Blue, 4);
+        Pen myPenDarkGreen = new Pen(Color.DarkGreen, 4);
+        Pen myPenOrange = new Pen(Color.Orange, 4);
+        Pen myPenWhite = new Pen(Color.White, 2);
+        Pen myPenRed = new Pen(Color.Red, 2);
+        Pen myPenthinRed = new Pen(Color.Red, 1);
+        Brush myBrushBrown = new SolidBrush(Color.Brown);
+        Brush myBrushDarkBlue = new SolidBrush(Color.Blue);
+        Brush myBrushDarkRoyalBlue = new SolidBrush(Color.FromArgb(0, 35, 102));
+        Brush myBrushOrange = new SolidBrush(Color.Orange);
+
+        // Wire positions on the result screens, by wire number; Setup_wire_positions and
+        // Setup_split_wire_positions fill them.
+        int[] posx = new int[10];
+        int[] Rposx = new int[10];
+        int[] Bposx = new int[10];
+        int[] Sposx = new int[10];
+        int[] Mposx = new int[10];
+        int[] Tposx = new int[9];
+        int[] Twposx = new int[9];
+
+        // The stored test's own values: see file_type.
+        byte[] x_val = new byte[9];
+        byte[] Split_wire = new byte[9];
+        bool Wshort = false;
+        double RJ45_NVP = 0;
+        double Coax_NVP = 0;
+        bool Changed = false;               // set when the loaded set differs from where it came from
 
         private void Display_capability(ushort Port_Status_capability)
         {

@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.Drawing.Imaging;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using Rectangle = System.Drawing.Rectangle;
 using CableTester.Properties;
 
 namespace CableTester
@@ -193,7 +194,7 @@ namespace CableTester
 					System.Windows.Forms.Application.DoEvents();
            			Paint_enable = false;
            			
-           			Document  PdfDoc = new iTextSharp.text.Document(iTextSharp.text.PageSize.LETTER,0F, 0F, 0F, 0F);
+           			Document  PdfDoc = new iTextSharp.text.Document(iTextSharp.text.PageSize.Letter,0F, 0F, 0F, 0F);
            			PdfWriter writer = PdfWriter.GetInstance(PdfDoc,  new FileStream(FileDialog.FileName, FileMode.Create));
            			PdfDoc.Open();
            			coord_y = 10F;
@@ -248,7 +249,7 @@ namespace CableTester
            					
 
            					iTextSharp.text.Paragraph PdfParagraph;
-							iTextSharp.text.Image PdfImage = iTextSharp.text.Image.GetInstance("temp.jpg");
+							iTextSharp.text.Image PdfImage = iTextSharp.text.Image.GetInstance(Path.GetFullPath("temp.jpg"));
 							// The 960 by 720 JPEG is scaled down to fit 180 by 270 points.
 							PdfImage.ScaleToFit(180f, 270);
 							// coord_y is used as the horizontal position here. iTextSharp measures
@@ -272,7 +273,14 @@ namespace CableTester
            				}
            			}
            			PdfDoc.Close();
+					try
+					{
 					Process.Start(FileDialog.FileName);
+					}
+					catch (Exception ex)
+					{
+						MessageBox.Show(ex.Message);
+					}
 					// Reloads the data of the currently selected item, because the loop left the
 					// last exported test loaded.
 					restore_file_data((byte)FileSelectValue.SelectedIndex);

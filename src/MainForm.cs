@@ -62,45 +62,33 @@ namespace CableTester
         private const UInt16 PORT_REMOTE_10BT_FD = 0x02;
         private const UInt16 PORT_REMOTE_10BT = 0x01;
 
-        public CyHidDevice BootloaderHIDDevice;
         FileStream file_data_CSV;
+
+        // The tester in application mode: VID 0x27D6, this product ID (the bootloader is 0x0002).
+        private const UInt16 CABLE_TESTER_PID = 0x0001;
+        // Commands to the tester in application mode, in the first byte of an output report. 0x02 (restart
+        // into the bootloader) is sent by Begin_Download_Click.
+        private const Byte READ_TESTS = 0x01;       // answered with the stored tests in 64-byte input reports
+        private const Byte WRITE_TESTS = 0x03;      // followed by the stored tests in 64-byte output reports
+        private const Byte READ_HARDWARE_TYPE = 0x04;   // answered with 'C', 'E' or 0
+        private CyHidDevice CableTesterHIDDevice;
         #endregion
 
-        bool Cyacd_found = false;
-        private int lines = 0;
         /// <summary>
         /// The fractional progress accumulator is kept as a double so that small steps add up.
         /// Truncating each step to an int would lose them.
         /// </summary>
         double progressBarProgress = 0;
-        double progressBarStepSize = 0;
-        bool hardware_type_C;
-        bool hardware_type_E;
         byte pair_short;
-        String DisplayString1;
         UInt16 Number_of_files = 0;
 
         byte cable_mode_display = 0;
         byte coax_mode_display = 0;
         byte enet_mode_display = 0;
-        UInt16 Data_modes = 0;
-        byte PoE_mode;
         bool crossover;
-        bool PoE_Plus;
         byte remote_error;
         byte cable_error;
         bool coax_mode;
-        bool remote_found;
-        UInt16 FastLink_Register;
-        UInt16 Port_Status_capability;
-        UInt16 Port_Status_link;
-        double Enet_volts_min;
-        double Enet_volts_high;
-        double Enet_volts_Amps;
-        short X;
-        short Y;
-        System.Drawing.Rectangle myRectangle;
-        Rectangle MidRectangle;
         Rectangle PassRectangle;
         Rectangle SetupBlackRectangle;
         Rectangle RJ45BlackRectangle1;
@@ -129,7 +117,6 @@ namespace CableTester
         Rectangle BlueRightArrowRectangle1;
         Rectangle FailRectangle;
         Rectangle CoaxMediumRectangle;
-        Rectangle BatteryLevel1Rectangle;
         Rectangle WarningRectangle;
         Rectangle BlueLeftRightArrowsRectangle;
         Rectangle BlueLeftRightArrowsRectangle1;
@@ -142,29 +129,23 @@ namespace CableTester
         Rectangle AudioWaveRectangle;
         Rectangle LinkBlinkRectangle;
 
-        Font myFont;
         Font myFont1;
-        Graphics graphicsObj;
         file_type Ftemp_data;
         file_type file_data;
         UInt16 programBufferMaxAddress;
         byte[] programBuffer;
-        byte[] FileInputBuffer;
+        byte[] FileInputBuffer = new byte[MAX_FILES * FILE_SIZE];
 
-        Bitmap memoryImage;
         private IntPtr deviceNotificationHandle;
         private Boolean exclusiveAccess;
         private SafeFileHandle hidHandle;
         private String hidUsage;
-        private Boolean myDeviceDetected;
         private String myDevicePathName;
         private SafeFileHandle readHandle;
         private SafeFileHandle writeHandle;
 
-        private OpenFileDialog openFileDialog1;
         private SaveFileDialog saveFileDialog1;
         private StatusStrip statusStrip1;
-        private ToolStripStatusLabel toolStripStatusLabel1;
         private HelpProvider helpProvider1;
         private ToolStripMenuItem fileToolStripMenuItem;
         private ToolStripMenuItem openFileToolStripMenuItem;
@@ -180,23 +161,17 @@ namespace CableTester
         private Button WriteToCableTester;
         private ToolStripMenuItem saveFileToolStripMenuItem;
         private Label label2;
-        private Label TestName;
         private Button Delete_Test;
         private Label label3;
         private Button Delete_All_Tests;
         private ToolStripMenuItem printToolStripMenuItem;
         private PrintDialog printDialog1;
-        private System.Drawing.Printing.PrintDocument printDocument1;
-        private GroupBox groupBox2;
         private ToolStripMenuItem printFileToolStripMenuItem;
         private ProgressBar progressBar1;
         private Button Begin_Download;
-        private TextBox textBox_StatusLog;
         private Label label4;
-        private TextBox textBox1;
         private Button Load_File;
         private GroupBox groupBox3;
-        private ListBox FileSelectValue;
         private ToolStripMenuItem savePDFToolStripMenuItem;
         private ToolStripMenuItem createCSVReportToolStripMenuItem;
         private ToolStripMenuItem languageToolStripMenuItem;
@@ -206,6 +181,40 @@ namespace CableTester
         private ToolStripMenuItem toolStripMenuItem1;
         private ToolStripMenuItem deutschToolStripMenuItem;
         private ToolStripMenuItem italianoToolStripMenuItem;
+
+        public MainForm()
+        {
+            InitializeComponent();
+            Language = CableTester.Properties.Settings.Default.Language;
+            Refresh_Language();
+            usbHIDDevices = new USBDeviceList();
+            usbHIDDevices.DeviceAttached += usbHIDDevices_DeviceAttached;
+            usbHIDDevices.DeviceRemoved += usbHIDDevices_DeviceRemoved;
+            graphicsObj = groupBox2.CreateGraphics();
+            Paint_enable = true;
+        }
+
+        private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            MessageBox.Show(Text + "\r" + Application.ProductVersion, About[Language]);
+        }
+
+        private void enableButtons()
+        {
+            ReadFromCableTester.Enabled = WriteToCableTester.Enabled = Delete_Test.Enabled = true;
+            Delete_All_Tests.Enabled = Load_File.Enabled = Begin_Download.Enabled = true;
+        }
+
+        private void disableButtons()
+        {
+            ReadFromCableTester.Enabled = WriteToCableTester.Enabled = Delete_Test.Enabled = false;
+            Delete_All_Tests.Enabled = Load_File.Enabled = Begin_Download.Enabled = false;
+        }
+
+        private void Shutdown()
+        {
+            usbHIDDevices.Dispose();
+        }
 
         /// <summary>
         /// Opens USBisp device

@@ -1,0 +1,56 @@
+using System;
+using System.Configuration;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace CableTester.Tests
+{
+    public class StartTests
+    {
+        static ApplicationSettingsBase Settings()
+        {
+            Type settings = Type.GetType("CableTester.Properties.Settings, CableTester");
+            return (ApplicationSettingsBase)settings.GetProperty("Default", BindingFlags.Static | BindingFlags.Public).GetValue(null);
+        }
+
+        static void Save_language(byte language)
+        {
+            Settings()["Language"] = language;
+            Settings().Save();
+        }
+
+        [Fact]
+        public void Window_opens_on_the_home_screen_in_the_saved_language()
+        {
+            Save_language(2);
+            using (Driver driver = new Driver())
+            {
+                Assert.Equal(0, driver.Get<ushort>("Data_modes"));
+                Assert.True(driver.Get<bool>("Paint_enable"));
+                Assert.Equal("Leggi Cable Tester", driver.Get<Button>("ReadFromCableTester").Text);
+                // The home screen's key bar, along the bottom of the drawn screen, is on the window.
+                Point key_bar = driver.Get<GroupBox>("groupBox2").PointToScreen(new Point(40, 228));
+                using (Bitmap pixel = new Bitmap(1, 1))
+                {
+                    Graphics.FromImage(pixel).CopyFromScreen(key_bar, Point.Empty, new Size(1, 1));
+                    Assert.Equal(Color.FromArgb(0, 35, 102).ToArgb(), pixel.GetPixel(0, 0).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void Choosing_chinese_changes_the_captions_and_saves_the_choice()
+        {
+            Save_language(0);
+            using (Driver driver = new Driver())
+            {
+                driver.Click("espanolToolStripMenuItem");
+                Assert.Equal("读取电缆测试仪", driver.Get<Button>("ReadFromCableTester").Text);
+                Settings().Reload();
+                Assert.Equal((byte)1, Settings()["Language"]);
+            }
+        }
+    }
+}
