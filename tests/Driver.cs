@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -24,8 +25,12 @@ namespace CableTester.Tests
         public readonly Queue<string> File_names = new Queue<string>();
         readonly System.Windows.Forms.Timer dialog_timer = new System.Windows.Forms.Timer { Interval = 200 };
 
-        public Driver(string memory_file = null)
+        /// <summary>Starts the window as Program does, with this language saved and the stand-in tester attached
+        /// when a memory file is named.</summary>
+        public Driver(string memory_file = null, byte language = 0)
         {
+            Settings()["Language"] = language;
+            Settings().Save();
             Environment.SetEnvironmentVariable("CABLE_TESTER_MEMORY", memory_file);
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Form = new MainForm();
@@ -33,6 +38,12 @@ namespace CableTester.Tests
             dialog_timer.Tick += Answer_dialogs;
             dialog_timer.Start();
             Pump();
+        }
+
+        public static ApplicationSettingsBase Settings()
+        {
+            Type settings = Type.GetType("CableTester.Properties.Settings, CableTester");
+            return (ApplicationSettingsBase)settings.GetProperty("Default", BindingFlags.Static | BindingFlags.Public).GetValue(null);
         }
 
         /// <summary>Closes a message box, keeping its text; answers a file dialog with the next of File_names.</summary>
@@ -93,6 +104,16 @@ namespace CableTester.Tests
                 ((ToolStripMenuItem)item).PerformClick();
             else
                 ((Button)item).PerformClick();
+            Pump();
+        }
+
+        /// <summary>Selects these items of the test list alone, as clicks on them do.</summary>
+        public void Select(params int[] items)
+        {
+            ListBox list = Get<ListBox>("FileSelectValue");
+            list.ClearSelected();
+            foreach (int item in items)
+                list.SetSelected(item, true);
             Pump();
         }
 

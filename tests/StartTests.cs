@@ -1,7 +1,4 @@
-using System;
-using System.Configuration;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,23 +6,10 @@ namespace CableTester.Tests
 {
     public class StartTests
     {
-        static ApplicationSettingsBase Settings()
-        {
-            Type settings = Type.GetType("CableTester.Properties.Settings, CableTester");
-            return (ApplicationSettingsBase)settings.GetProperty("Default", BindingFlags.Static | BindingFlags.Public).GetValue(null);
-        }
-
-        static void Save_language(byte language)
-        {
-            Settings()["Language"] = language;
-            Settings().Save();
-        }
-
         [Fact]
         public void Window_opens_on_the_home_screen_in_the_saved_language()
         {
-            Save_language(2);
-            using (Driver driver = new Driver())
+            using (Driver driver = new Driver(language: 2))
             {
                 Assert.Equal(0, driver.Get<ushort>("Data_modes"));
                 Assert.True(driver.Get<bool>("Paint_enable"));
@@ -43,13 +27,12 @@ namespace CableTester.Tests
         [Fact]
         public void Choosing_chinese_changes_the_captions_and_saves_the_choice()
         {
-            Save_language(0);
             using (Driver driver = new Driver())
             {
                 driver.Click("espanolToolStripMenuItem");
                 Assert.Equal("读取电缆测试仪", driver.Get<Button>("ReadFromCableTester").Text);
-                Settings().Reload();
-                Assert.Equal((byte)1, Settings()["Language"]);
+                Driver.Settings().Reload();
+                Assert.Equal((byte)1, Driver.Settings()["Language"]);
             }
         }
     }
