@@ -894,7 +894,7 @@ namespace CableTester
             g.DrawImage(memoryImage, 0, 0, w, h);
             // Printer Graphics measure in hundredths of an inch by default, so the 3.2 x 2.4 inch
             // image lands 1 inch in from the top-left of the page.
-            e.Graphics.DrawImage(result, 100, 100);
+            e.Graphics.DrawImage(result, 100, 100, 320, 240);
         }
 
         private void webSiteToolStripMenuItem_Click(object sender, EventArgs e)

@@ -285,6 +285,7 @@ namespace CableTester
 					// last exported test loaded.
 					restore_file_data((byte)FileSelectValue.SelectedIndex);
 					Paint_enable = true;
+					Refresh();
 				}
 			}	
 	

@@ -135,8 +135,8 @@ namespace CableTester.Tests
         }
 
         /// <summary>One stored test in the tester's layout (file_type): name, Data_modes, pair lengths in tenths of
-        /// a foot, ID, the flag byte at 31, then any further bytes from offset 32.</summary>
-        public static byte[] Record(string name, ushort data_modes, ushort length = 0, byte id = 0, byte flags = 0, params byte[] from_32)
+        /// a foot (length, length + 1 ...), ID and the flag byte at 31.</summary>
+        public static byte[] Record(string name, ushort data_modes, ushort length = 0, byte id = 0, byte flags = 0)
         {
             byte[] record = new byte[96];
             Encoding.ASCII.GetBytes(name).CopyTo(record, 0);
@@ -145,7 +145,6 @@ namespace CableTester.Tests
                 BitConverter.GetBytes((ushort)(length + pair)).CopyTo(record, 22 + 2 * pair);
             record[30] = id;
             record[31] = flags;
-            from_32.CopyTo(record, 32);
             return record;
         }
 
