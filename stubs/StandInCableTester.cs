@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 
 namespace CyUSB
 {
@@ -20,6 +21,7 @@ namespace CyUSB
         public const ushort BootloaderProductID = 0x0002;
         const int MemorySize = 256 * 96;
         const int ReportSize = 64;
+        const int RowWriteTime = 25;    // ms to write one flash row
 
         /// <summary>The product ID the tester is attached under; 0 while none is attached.</summary>
         public static ushort ProductID { get; private set; }
@@ -42,6 +44,7 @@ namespace CyUSB
         {
             inputReports.Clear();
             received.Clear();
+            Rows.Clear();
             memoryReportsToCome = 0;
             if (Setting("CABLE_TESTER_BOOTLOADER") == "1")
                 ProductID = BootloaderProductID;
@@ -141,6 +144,7 @@ namespace CyUSB
                 case 0x39:
                     received.AddRange(payload.Skip(4));
                     int sum = payload[0] + payload[1] + payload[2] + payload[3] + (received.Count >> 8) + (received.Count & 0xFF) + received.Sum(b => b);
+                    Thread.Sleep(RowWriteTime);
                     if ((sum & 0xFF) == 0)
                         Rows[payload[0] * 65536 + payload[1] * 256 + payload[2]] = received.ToArray();
                     else

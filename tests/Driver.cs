@@ -26,9 +26,12 @@ namespace CableTester.Tests
         readonly System.Windows.Forms.Timer dialog_timer = new System.Windows.Forms.Timer { Interval = 200 };
 
         /// <summary>Starts the window as Program does, with this language saved and the stand-in tester attached
-        /// when a memory file is named.</summary>
-        public Driver(string memory_file = null, byte language = 0)
+        /// when a memory file is named, or in its bootloader.</summary>
+        public Driver(string memory_file = null, byte language = 0, bool in_bootloader = false)
         {
+            Environment.SetEnvironmentVariable("CABLE_TESTER_BOOTLOADER", in_bootloader ? "1" : null);
+            Environment.SetEnvironmentVariable("CABLE_TESTER_HARDWARE", null);
+            Environment.SetEnvironmentVariable("CABLE_TESTER_SILICON_ID", null);
             Settings()["Language"] = language;
             Settings().Save();
             Environment.SetEnvironmentVariable("CABLE_TESTER_MEMORY", memory_file);

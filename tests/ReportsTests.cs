@@ -48,6 +48,20 @@ namespace CableTester.Tests
         }
 
         [Fact]
+        public void Closing_after_a_delete_offers_to_save_the_set()
+        {
+            using (Driver driver = new Driver(Driver.Memory_file(Coax, Voice)))
+            {
+                driver.Click("ReadFromCableTester");
+                driver.Click("Delete_All_Tests");
+                string file = Driver.Temporary_file(".ctf");
+                driver.File_names.Enqueue(file);
+                driver.Form.Close();
+                Assert.Equal(driver.Get<byte[]>("FileInputBuffer"), File.ReadAllBytes(file));
+            }
+        }
+
+        [Fact]
         public void The_CSV_report_has_a_line_for_each_selected_test()
         {
             using (Driver driver = new Driver(Driver.Memory_file(Coax, Voice, Network, No_PoE)))
