@@ -40,7 +40,7 @@ namespace CableTester.Tests
             Form.Show();
             dialog_timer.Tick += Answer_dialogs;
             dialog_timer.Start();
-            Pump();
+            Pump(500);
         }
 
         public static ApplicationSettingsBase Settings()
@@ -82,6 +82,14 @@ namespace CableTester.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>Lets the window work until the condition holds, for at most ten seconds.</summary>
+        public static void Pump_until(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+                Pump(50);
         }
 
         public T Get<T>(string member)

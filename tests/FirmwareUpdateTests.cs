@@ -32,7 +32,7 @@ namespace CableTester.Tests
             driver.File_names.Enqueue(cyacd);
             driver.Click("Load_File");
             driver.Click("Begin_Download");
-            Driver.Pump(1000);
+            Driver.Pump_until(() => driver.Get<Button>("Begin_Download").Enabled);
         }
 
         [Fact]
