@@ -37,9 +37,7 @@ namespace CableTester
 
             if (FindTheHid())
             {
-                byte[] myBuf = new byte[16];
-                myBuf[0] = READ_TESTS;
-                WriteToUSB(myBuf);
+                WriteToUSB(new byte[] { READ_TESTS });
 
                 byte[] tests = new byte[MAX_FILES * FILE_SIZE];
                 for (int i = 0; i < tests.Length; i += 64)
@@ -62,9 +60,7 @@ namespace CableTester
             // All slots are sent, so a test deleted here is gone from the tester too.
             if (FindTheHid())
             {
-                byte[] myBuf = new byte[16];
-                myBuf[0] = WRITE_TESTS;
-                WriteToUSB(myBuf);
+                WriteToUSB(new byte[] { WRITE_TESTS });
                 for (int i = 0; i < FileInputBuffer.Length; i += 64)
                     WriteToUSB(FileInputBuffer.Skip(i).Take(64).ToArray());
             }
@@ -83,9 +79,7 @@ namespace CableTester
             hardware_type_E = false;
             if (FindTheHid())
             {
-                byte[] myBuf = new byte[16];
-                myBuf[0] = READ_HARDWARE_TYPE;
-                WriteToUSB(myBuf);
+                WriteToUSB(new byte[] { READ_HARDWARE_TYPE });
                 if (CableTesterHIDDevice.ReadInput())
                 {
                     hardware_type_C = CableTesterHIDDevice.Inputs.DataBuf[1] == 'C';
