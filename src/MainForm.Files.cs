@@ -12,12 +12,13 @@ namespace CableTester
         UInt16[] File_Directory = new UInt16[MAX_FILES];    // the memory slot of each listed test
 
         /// <summary>
-        /// Finds the tester in application mode; WriteToUSB then writes to it.
+        /// Finds the tester in application mode; WriteToUSB then writes to it, and myDeviceDetected says whether it was found.
         /// </summary>
         private bool FindTheHid()
         {
             CableTesterHIDDevice = usbHIDDevices[0x27D6, CABLE_TESTER_PID] as CyHidDevice;
-            return CableTesterHIDDevice != null;
+            myDeviceDetected = CableTesterHIDDevice != null;
+            return myDeviceDetected;
         }
 
         /// <summary>

@@ -64,6 +64,20 @@ namespace CableTester.Tests
         }
 
         [Fact]
+        public void An_update_begun_again_after_a_mismatch_programs_the_tester_left_in_its_bootloader()
+        {
+            using (Driver driver = new Driver(Driver.Memory_file()))
+            {
+                Update(driver, Cyacd(0x0BADF00D));
+                Assert.Equal(new[] { "Firmware does not match the Cable Tester type\r\n" }, driver.Messages);
+                Update(driver, Cyacd(0x1E2D3C4B));
+                Assert.Equal(Enumerable.Range(0, Rows), StandInCableTester.Rows.Keys.OrderBy(row => row));
+                Assert.Contains("Cable Tester update finished successfully at", driver.Get<TextBox>("textBox_StatusLog").Text);
+                Assert.Equal(StandInCableTester.ApplicationProductID, StandInCableTester.ProductID);
+            }
+        }
+
+        [Fact]
         public void A_row_with_a_bad_checksum_fails_the_update()
         {
             using (Driver driver = new Driver(Driver.Memory_file()))
