@@ -490,17 +490,15 @@ namespace CableTester
                 {
                     if(Split_wire[e] != 0)
                     {
-                        // Only a wire with no lane yet gets a new one. A wire already given a lane
-                        // by an earlier partner keeps it, but j still drops on every shorted wire.
-                        // After more than four of them, j reaches zero or below, and a later new
-                        // lane would then be out of range for l and m.
+                        // Only a wire with no lane yet gets a new one, and only then does j drop,
+                        // so each short group takes the next lane down.
                         if(n[e] == 0)
                         {
                             n[e] = j; 
+                            j--;
                         }
 
                         k = n[e];
-                        j--;
 
                         for(i = 0; i < 9; i++)
                         {

@@ -242,7 +242,7 @@ namespace CableTester
                 }
 
                 DisplayString1 = string.Format("{0:f1} V    ", Enet_volts_high);
-                if (Enet_volts_min >= 48.0)
+                if (Enet_volts_high >= 48.0)
                     graphicsObj.DrawString(DisplayString1, myFont, myBrushDarkGreen, X + 150, Y + 190);
                 else
                     graphicsObj.DrawString(DisplayString1, myFont, myBrushRed, X + 150, Y + 190);
@@ -313,6 +313,7 @@ namespace CableTester
             // The returned phase is 0 or 1 and alternates within each pair of the same colour.
             // Callers can use it to tell the two wires of a pair apart.
             byte phase = 0;
+            Pen old_pen = myPenMulti;
             if (Voice_mode)
             {
                 // In voice mode the switch is on wire - 1, so wires 2 to 7 map to cases 1 to 6 and
@@ -400,6 +401,8 @@ namespace CableTester
             // Round caps are set after the switch so every pen chosen above gets them.
             myPenMulti.EndCap = System.Drawing.Drawing2D.LineCap.Round;
             myPenMulti.StartCap = System.Drawing.Drawing2D.LineCap.Round;
+            if (old_pen != null && old_pen != myPenMulti)
+                old_pen.Dispose();
             return phase;
         }
 
@@ -799,7 +802,11 @@ namespace CableTester
             Rectangle rect = new Rectangle(0, 0, 320, 240);
             // Cloning a 320 x 240 rectangle needs the form to be at least 320 x 240, because the
             // source bitmap takes the form's size.
+            if (memoryImage != null)
+                memoryImage.Dispose();
             memoryImage = bitmap.Clone(rect, bitmap.PixelFormat);
+            gSource.Dispose();
+            bitmap.Dispose();
 
             Bitmap result = new Bitmap(w, h);
             // At 1200 dpi, the 3840 x 2880 bitmap is 3.2 x 2.4 inches when saved or printed.
@@ -821,6 +828,8 @@ namespace CableTester
             {
                 result.Save(fileSaver.FileName, ImageFormat.Jpeg);
             }
+            g.Dispose();
+            result.Dispose();
         }
 
         private void printFileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -852,7 +861,11 @@ namespace CableTester
             Rectangle rect = new Rectangle(0, 0, 320, 240);
             // memoryImage is what printDocument1_PrintPage_1 draws. It must be captured here,
             // before Print is called.
+            if (memoryImage != null)
+                memoryImage.Dispose();
             memoryImage = bitmap.Clone(rect, bitmap.PixelFormat);
+            gSource.Dispose();
+            bitmap.Dispose();
 
             PrintDialog printDialog = new PrintDialog();
             printDialog.Document = printDocument1;
@@ -895,6 +908,8 @@ namespace CableTester
             // Printer Graphics measure in hundredths of an inch by default, so the 3.2 x 2.4 inch
             // image lands 1 inch in from the top-left of the page.
             e.Graphics.DrawImage(result, 100, 100, 320, 240);
+            g.Dispose();
+            result.Dispose();
         }
 
         private void webSiteToolStripMenuItem_Click(object sender, EventArgs e)

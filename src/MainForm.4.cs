@@ -152,7 +152,11 @@ namespace CableTester
 
 			// Keeps only the 320 by 240 result area of the capture.
 			Rectangle res = new System.Drawing.Rectangle(0, 0, 320, 240);
+			if(memoryImage != null)
+				memoryImage.Dispose();
 			memoryImage = captureBitmap.Clone(res, captureBitmap.PixelFormat);
+			captureGraphics.Dispose();
+			captureBitmap.Dispose();
 			
 
 			Bitmap temp = new Bitmap(NewImgWidth, NewImgHeight);
@@ -166,6 +170,8 @@ namespace CableTester
 			// Each call overwrites temp.jpg in the working directory. The PDF export reads that
 			// file back right after this call.
 			temp.Save("temp.jpg", ImageFormat.Jpeg);
+			tempgraph.Dispose();
+			temp.Dispose();
             
 		}
 		
@@ -185,7 +191,7 @@ namespace CableTester
 			
 			if(FileDialog.ShowDialog() == DialogResult.OK)
 			{
-				if(FileSelectValue.Items.Count != 0)
+				if(FileSelectValue.SelectedItems.Count != 0)
 				{
 					// Pumping messages and pausing lets the closed save dialog disappear from the
 					// screen before the screen captures start.
@@ -407,7 +413,7 @@ namespace CableTester
 		    
 		    Shutdown();
 		        
-		   if (this.Disposing)
+		   if (disposing)
 		   {
 		      if (components != null)
 		      {

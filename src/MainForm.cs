@@ -267,7 +267,7 @@ namespace CableTester
                 tmp = BootloaderHIDDevice.Inputs.DataBuf; 
 
                 // copy the retrived data
-                Marshal.Copy(tmp, 1, buffer, Math.Min(size, tmp.Length));
+                Marshal.Copy(tmp, 1, buffer, Math.Min(size, tmp.Length - 1));
 
                 // Set the result based on if we retrieved the
                 // data successfully

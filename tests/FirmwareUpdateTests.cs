@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using CyUSB;
@@ -74,6 +75,22 @@ namespace CableTester.Tests
                 Assert.Equal(Enumerable.Range(0, Rows), StandInCableTester.Rows.Keys.OrderBy(row => row));
                 Assert.Contains("Cable Tester update finished successfully at", driver.Get<TextBox>("textBox_StatusLog").Text);
                 Assert.Equal(StandInCableTester.ApplicationProductID, StandInCableTester.ProductID);
+            }
+        }
+
+        [Fact]
+        public void Reading_the_whole_input_report_gives_the_bootloaders_answer()
+        {
+            using (Driver driver = new Driver(in_bootloader: true))
+            {
+                IntPtr buffer = Marshal.AllocHGlobal(65);
+                Marshal.Copy(new byte[] { 0x38, 0 }, 0, buffer, 2);             // enter the bootloader
+                Assert.Equal(0, driver.Form.WriteData(buffer, 2));
+                Assert.Equal(0, driver.Form.ReadData(buffer, 65));
+                byte[] answer = new byte[65];
+                Marshal.Copy(buffer, answer, 0, 65);
+                Marshal.FreeHGlobal(buffer);
+                Assert.Equal(0x1E2D3C4Bu, BitConverter.ToUInt32(answer, 1));
             }
         }
 

@@ -93,6 +93,14 @@ namespace CableTester.Tests
                 string pdf = File.ReadAllText(file, Encoding.GetEncoding("ISO-8859-1"));
                 Assert.Equal(2, Regex.Matches(pdf, @"/Subtype\s*/Image").Count);
                 Assert.True(driver.Get<bool>("Paint_enable"));
+
+                // With no test selected there is nothing to report: no file is written.
+                driver.Select();
+                string none = Driver.Temporary_file(".pdf");
+                driver.File_names.Enqueue(none);
+                driver.Click("savePDFToolStripMenuItem");
+                Assert.False(File.Exists(none));
+                Assert.True(driver.Get<bool>("Paint_enable"));
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -32,6 +33,24 @@ namespace CableTester.Tests
                 driver.Get<ListBox>("FileSelectValue").ClearSelected();
                 Assert.Equal("Cable", driver.Get<Label>("TestName").Text);
                 Assert.Equal(0x12, driver.Get<ushort>("Data_modes"));
+            }
+        }
+
+        [Fact]
+        public void A_cable_with_three_shorted_pairs_shows_each_short_on_a_lane_of_its_own()
+        {
+            byte[] shorts = Driver.Record("Shorts", 0x12, 505, 1, 0x21);
+            new byte[] { 2, 1, 0, 5, 4, 0, 8, 7, 0 }.CopyTo(shorts, 42);    // wires 1-2, 4-5 and 7-8 shorted
+            using (Driver driver = new Driver(Driver.Memory_file(shorts)))
+            {
+                driver.Click("ReadFromCableTester");
+                // The third short, 7-8, is drawn on the third lane: its dot on wire 7 is at 107, 94 of the screen.
+                Point dot = driver.Get<GroupBox>("groupBox2").PointToScreen(new Point(107, 94));
+                using (Bitmap pixel = new Bitmap(1, 1))
+                {
+                    Graphics.FromImage(pixel).CopyFromScreen(dot, Point.Empty, new Size(1, 1));
+                    Assert.Equal(Color.Red.ToArgb(), pixel.GetPixel(0, 0).ToArgb());
+                }
             }
         }
 
