@@ -117,8 +117,8 @@ namespace CableTester.Tests
                 {
                     Assert.Equal(ImageFormat.Jpeg.Guid, image.RawFormat.Guid);
                     Assert.Equal(new Size(3840, 2880), image.Size);
-                    // The key bar of the coax screen, 12 times its size on the screen.
-                    Color key_bar = image.GetPixel(40 * 12, 228 * 12);
+                    // The key bar of the coax screen in its empty second key, 12 times its size on the screen.
+                    Color key_bar = image.GetPixel(120 * 12, 228 * 12);
                     Assert.True(key_bar.B > 80 && key_bar.R < 40, key_bar.ToString());
                 }
             }
