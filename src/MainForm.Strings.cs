@@ -3,7 +3,7 @@ namespace CableTester
     public partial class MainForm
     {
         // The captions and messages of the window and the drawn screens, indexed by Language like the tables in
-        // MainForm.3.cs: index 0 English, 1 Chinese, 2 Italian, 3 English again.
+        // MainForm.Display.cs: index 0 English, 1 Chinese, 2 Italian, 3 English again.
         string[] About = { "About", "关于", "Informazioni", "About" };
         string[] BeginDownload = { "Begin Download", "开始下载", "Avvia download", "Begin Download" };
         string[] Blink_rate = { "Blink Rate", "闪烁频率", "Frequenza lampeggio", "Blink Rate" };
