@@ -812,7 +812,7 @@ namespace CableTester
             // At 1200 dpi, the 3840 x 2880 bitmap is 3.2 x 2.4 inches when saved or printed.
             result.SetResolution(1200, 1200);
 
-            Graphics g = Graphics.FromImage((Image)result);
+            Graphics g = Graphics.FromImage(result);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(memoryImage, 0, 0, w, h);
@@ -901,7 +901,7 @@ namespace CableTester
             Bitmap result = new Bitmap(w, h);
             result.SetResolution(1200, 1200);
 
-            Graphics g = Graphics.FromImage((Image)result);
+            Graphics g = Graphics.FromImage(result);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 
             g.DrawImage(memoryImage, 0, 0, w, h);
@@ -1073,7 +1073,7 @@ namespace CableTester
                 lines = File.ReadAllLines(Chosen_File_Cyacd).Length - 1;
 
                 //Calculate the step size for the progress bar
-                progressBarStepSize = (double)100 / (double)lines;
+                progressBarStepSize = (double)100 / lines;
 
                 Cyacd_found = true;
 

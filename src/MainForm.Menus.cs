@@ -27,7 +27,7 @@ namespace CableTester
 		                {
 						DateTime thisTime = DateTime.Now;
 					    string Time = thisTime.ToString();
-						textBox_StatusLog.Text += Cable_Tester_Update_Started_at[(int)Language] + Time + "\r\n";
+						textBox_StatusLog.Text += Cable_Tester_Update_Started_at[Language] + Time + "\r\n";
 						textBox_StatusLog.SelectionStart = textBox_StatusLog.Text.Length;
 						textBox_StatusLog.ScrollToCaret();
 						progressBar1.Value = 0; 
@@ -44,7 +44,7 @@ namespace CableTester
 						if(Status == ReturnCodes.CYRET_SUCCESS)
 						{ 
 						Time = thisTime.ToString();
-						textBox_StatusLog.Text += Cable_Tester_Update_Success_Finished_at[(int)Language] + Time + "\r\n";
+						textBox_StatusLog.Text += Cable_Tester_Update_Success_Finished_at[Language] + Time + "\r\n";
 						textBox_StatusLog.SelectionStart = textBox_StatusLog.Text.Length;
 						textBox_StatusLog.ScrollToCaret();
 						progressBar1.Visible = false;
@@ -55,28 +55,28 @@ namespace CableTester
 						    // A status counts as a communication error only when every bit of
 						    // CYRET_ERR_COMM_MASK is set in it. Any other failure code goes to the
 						    // device-mismatch or generic branch below.
-						    if((ReturnCodes)((int)Status & (int)ReturnCodes.CYRET_ERR_COMM_MASK) == ReturnCodes.CYRET_ERR_COMM_MASK)
+						    if((Status & ReturnCodes.CYRET_ERR_COMM_MASK) == ReturnCodes.CYRET_ERR_COMM_MASK)
 						    {
-								textBox_StatusLog.Text += It_may_be_necessary[(int)Language];
+								textBox_StatusLog.Text += It_may_be_necessary[Language];
 								textBox_StatusLog.SelectionStart = textBox_StatusLog.Text.Length;
 								textBox_StatusLog.ScrollToCaret();
-						        System.Windows.Forms.MessageBox.Show(Program_failed_Communication_Error[(int)Language]);
+						        System.Windows.Forms.MessageBox.Show(Program_failed_Communication_Error[Language]);
 						    }
 						    else
 						    {
 						    	if(Status == ReturnCodes.CYRET_ERR_DEVICE)
 						    	{
-						    		textBox_StatusLog.Text += Firmware_missmatch_with_Cable_Tester_type[(int)Language];
+						    		textBox_StatusLog.Text += Firmware_missmatch_with_Cable_Tester_type[Language];
 									textBox_StatusLog.SelectionStart = textBox_StatusLog.Text.Length;
 									textBox_StatusLog.ScrollToCaret();
-									System.Windows.Forms.MessageBox.Show(Firmware_missmatch_with_Cable_Tester_type[(int)Language]);
+									System.Windows.Forms.MessageBox.Show(Firmware_missmatch_with_Cable_Tester_type[Language]);
 								}
 								else
 								{
-									textBox_StatusLog.Text += It_may_be_necessary[(int)Language];
+									textBox_StatusLog.Text += It_may_be_necessary[Language];
 									textBox_StatusLog.SelectionStart = textBox_StatusLog.Text.Length;
 									textBox_StatusLog.ScrollToCaret();
-						        	System.Windows.Forms.MessageBox.Show(Program_failed[(int)Language] + Status.ToString()); 
+						        	System.Windows.Forms.MessageBox.Show(Program_failed[Language] + Status.ToString()); 
 						        }		
 						    }
 						    
@@ -91,7 +91,7 @@ namespace CableTester
 		                }
 						else
 						{
-							System.Windows.Forms.MessageBox.Show(Cable_Tester_not_connected_or_not_in_update_mode[(int)Language]); 
+							System.Windows.Forms.MessageBox.Show(Cable_Tester_not_connected_or_not_in_update_mode[Language]); 
 						}
 						
                  // Cleared whether or not a HID device was found, so a later attempt starts from a
@@ -101,7 +101,7 @@ namespace CableTester
 		    }
 		    else // No .cyacd Programming File Selected
 		    {
-		        System.Windows.Forms.MessageBox.Show(No_programming_file_chosen[(int)Language]); 
+		        System.Windows.Forms.MessageBox.Show(No_programming_file_chosen[Language]); 
 		    }
 		    
 		    // Runs on every path, including the no-file case.

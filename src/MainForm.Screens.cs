@@ -294,7 +294,7 @@ namespace CableTester
             // Coax_NVP is stored as a fraction and shown as a percentage. For example, 0.835
             // becomes "83.5 %". The format arguments are in swapped order, with the label as {1}
             // and the value as {0}.
-            DisplayString1 = string.Format("{1} {0:f1} %", 100*Coax_NVP , VOP[(int)Language]);
+            DisplayString1 = string.Format("{1} {0:f1} %", 100*Coax_NVP , VOP[Language]);
             graphicsObj.DrawString(DisplayString1, myFont, myBrushBlack, (X +215), (Y + 111));
 
             graphicsObj.DrawImageUnscaledAndClipped(BlueUPdownArrows, UPdownArrowsRectangle);
@@ -331,7 +331,7 @@ namespace CableTester
             if ((pair_short & 1) != 0)
             {
                 graphicsObj.DrawLine(myPenRed, (X + 96), (Y + 59), (X + 100), (Y + 62));
-                graphicsObj.DrawString(Short[(int)Language], myFont, myBrushRed, X + 270, Y + 136);
+                graphicsObj.DrawString(Short[Language], myFont, myBrushRed, X + 270, Y + 136);
             }
            
         }
@@ -339,7 +339,7 @@ namespace CableTester
         private void Display_Bad()
         {
             graphicsObj.DrawImageUnscaledAndClipped(Xmark, FailRectangle);
-            graphicsObj.DrawString(FAIL[(int)Language], myFont, myBrushRed, X + 180, Y + 70);
+            graphicsObj.DrawString(FAIL[Language], myFont, myBrushRed, X + 180, Y + 70);
         }
 
         private void Display_Warning()
@@ -365,12 +365,12 @@ namespace CableTester
                     graphicsObj.DrawString("Xover", myFont, myBrushDarkGreen, X + 180, Y + 70);
                 }
                 else
-                    graphicsObj.DrawString(PASS[(int)Language], myFont, myBrushDarkGreen, X + 180, Y + 70);
+                    graphicsObj.DrawString(PASS[Language], myFont, myBrushDarkGreen, X + 180, Y + 70);
             }
             else
             {
                 graphicsObj.DrawImageUnscaledAndClipped(checkmarkorange, PassRectangle);
-                graphicsObj.DrawString(PASS[(int)Language], myFont, myBrushOrange, X + 180, Y + 70);
+                graphicsObj.DrawString(PASS[Language], myFont, myBrushOrange, X + 180, Y + 70);
             }
         }
 
@@ -381,13 +381,13 @@ namespace CableTester
 
             graphicsObj.DrawLine(myPen1, X, Y + 134, X + 320, Y + 134);
             graphicsObj.DrawLine(myPen1, X, Y + 37, X + 320, Y + 37);
-            graphicsObj.DrawString(Pair_1_6[(int)Language], myFont, myBrushDarkGreen, X + 5, Y + 136);
-            graphicsObj.DrawString(Pair_2_5[(int)Language], myFont, myBrushOrange, X + 5, Y + 156);
-            graphicsObj.DrawString(Pair_3_4[(int)Language], myFont, myBrushDarkBlue, X + 5, Y + 176);
+            graphicsObj.DrawString(Pair_1_6[Language], myFont, myBrushDarkGreen, X + 5, Y + 136);
+            graphicsObj.DrawString(Pair_2_5[Language], myFont, myBrushOrange, X + 5, Y + 156);
+            graphicsObj.DrawString(Pair_3_4[Language], myFont, myBrushDarkBlue, X + 5, Y + 176);
 
             // The format is the same as the coax page, with {1} as the label and {0} as RJ45_NVP
             // times 100.
-            DisplayString1 = string.Format("{1} {0:f1} %", 100*RJ45_NVP , VOP[(int)Language]);
+            DisplayString1 = string.Format("{1} {0:f1} %", 100*RJ45_NVP , VOP[Language]);
             graphicsObj.DrawString(DisplayString1, myFont, myBrushBlack, (X + 215), (Y + 111));
      
 
@@ -446,42 +446,42 @@ namespace CableTester
             graphicsObj.DrawLine(myPen1, X, Y + 37, X + 320, Y + 37);
             graphicsObj.DrawImageUnscaledAndClipped(BlueUPdownArrows, UPdownArrowsRectangle1);
             graphicsObj.DrawImageUnscaledAndClipped(BlueLeftRightArrows, BlueLeftRightArrowsRectangle1);
-            graphicsObj.DrawString(Option[(int)Language], myFont, myBrushDarkBlue, X + 10, Y + 120);
-            graphicsObj.DrawString(select[(int)Language], myFont, myBrushDarkBlue, X + 10, Y + 140);
+            graphicsObj.DrawString(Option[Language], myFont, myBrushDarkBlue, X + 10, Y + 120);
+            graphicsObj.DrawString(select[Language], myFont, myBrushDarkBlue, X + 10, Y + 140);
 
-            graphicsObj.DrawString(Change[(int)Language], myFont, myBrushDarkBlue, X + 5, Y + 195);
+            graphicsObj.DrawString(Change[Language], myFont, myBrushDarkBlue, X + 5, Y + 195);
             graphicsObj.FillRectangle(myBrushDarkRoyalBlue, X, (Y + 216), 320, 24);
 
-            graphicsObj.DrawString(defaults[(int)Language], myFont, myBrushWhite, X + 5, Y + 219);
+            graphicsObj.DrawString(defaults[Language], myFont, myBrushWhite, X + 5, Y + 219);
             graphicsObj.DrawImageUnscaled(SaveYellow, (X + 113), (Y + 220));
-            graphicsObj.DrawString(Calibrate[(int)Language], myFont, myBrushWhite, X + 163, Y + 219);
-            graphicsObj.DrawString(Files[(int)Language], myFont, myBrushWhite, X + 260, Y + 219);
+            graphicsObj.DrawString(Calibrate[Language], myFont, myBrushWhite, X + 163, Y + 219);
+            graphicsObj.DrawString(Files[Language], myFont, myBrushWhite, X + 260, Y + 219);
             graphicsObj.DrawLine(myPen2, X + 80, (Y + 216), X + 80, (Y + 240));
             graphicsObj.DrawLine(myPen2, X + 160, (Y + 216), X + 160, (Y + 240));
             graphicsObj.DrawLine(myPen2, X + 240, (Y + 216), X + 240, (Y + 240));
             graphicsObj.DrawImageUnscaledAndClipped(BlueRightArrow, BlueRightArrowRectangle);
             
-            graphicsObj.DrawString(VOP[(int)Language], myFont, myBrushBlack, (X + 130), (Y + 50));
+            graphicsObj.DrawString(VOP[Language], myFont, myBrushBlack, (X + 130), (Y + 50));
             graphicsObj.DrawImageUnscaledAndClipped(RJ45Black, RJ45BlackRectangle1);
-            graphicsObj.DrawString(VOP[(int)Language], myFont, myBrushBlack, (X + 130), (Y + 70));
+            graphicsObj.DrawString(VOP[Language], myFont, myBrushBlack, (X + 130), (Y + 70));
             graphicsObj.DrawImageUnscaledAndClipped(CoaxBlackSmall, CoaxBlackSmallRectangle);
             graphicsObj.DrawString("T568A/B", myFont, myBrushBlack, (X + 130), (Y + 90));
 
-            graphicsObj.DrawString(Pair_Pin[(int)Language], myFont, myBrushBlack, (X + 130), (Y + 110));
+            graphicsObj.DrawString(Pair_Pin[Language], myFont, myBrushBlack, (X + 130), (Y + 110));
             graphicsObj.DrawImageUnscaledAndClipped(Ruler, RulerRectangle);
             graphicsObj.DrawImageUnscaledAndClipped(Power, PowerRectangle);
             graphicsObj.DrawImageUnscaledAndClipped(Clock, ClockRectangle);
             graphicsObj.DrawImageUnscaledAndClipped(Clock, ClockRectangle1);
             graphicsObj.DrawImageUnscaledAndClipped(LightBulb, LightBulbRectangle);
-            graphicsObj.DrawString(Language_Message[(int)Language], myFont, myBrushBlack, (X + 130), (Y + 190));
+            graphicsObj.DrawString(Language_Message[Language], myFont, myBrushBlack, (X + 130), (Y + 190));
             graphicsObj.DrawString("= 68.0 %", myFont, myBrushBlack, (X + 210), (Y + 50));
             graphicsObj.DrawString("= 83.5 %", myFont, myBrushBlack, (X + 210), (Y + 70));
             graphicsObj.DrawString("= T568B", myFont, myBrushBlack, (X + 210), (Y + 90));
-            graphicsObj.DrawString(Pair_Order_Message[(int)Language], myFont, myBrushBlack, (X + 210), (Y + 110));
-            graphicsObj.DrawString(Feet[(int)Language], myFont, myBrushBlack, (X + 210), (Y + 130));
+            graphicsObj.DrawString(Pair_Order_Message[Language], myFont, myBrushBlack, (X + 210), (Y + 110));
+            graphicsObj.DrawString(Feet[Language], myFont, myBrushBlack, (X + 210), (Y + 130));
             graphicsObj.DrawString("= 10.0 Min", myFont, myBrushBlack, (X + 210), (Y + 150));
             graphicsObj.DrawString("= 02.5 Min", myFont, myBrushBlack, (X + 210), (Y + 170));
-            graphicsObj.DrawString(Language_select[(int)Language],myFont, myBrushBlack, (X + 210), (Y + 190));
+            graphicsObj.DrawString(Language_select[Language],myFont, myBrushBlack, (X + 210), (Y + 190));
 
         }
 
@@ -495,16 +495,16 @@ namespace CableTester
             graphicsObj.DrawLine(myPen1, X, Y + 37, X + 320, Y + 37);
             graphicsObj.DrawImageUnscaledAndClipped(BlueUPdownArrows, UPdownArrowsRectangle1);
             graphicsObj.DrawImageUnscaledAndClipped(BlueLeftRightArrows, BlueLeftRightArrowsRectangle1);
-            graphicsObj.DrawString(Option[(int)Language], myFont, myBrushDarkBlue, X + 10, Y + 120);
-            graphicsObj.DrawString(select[(int)Language], myFont, myBrushDarkBlue, X + 10, Y + 140);
+            graphicsObj.DrawString(Option[Language], myFont, myBrushDarkBlue, X + 10, Y + 120);
+            graphicsObj.DrawString(select[Language], myFont, myBrushDarkBlue, X + 10, Y + 140);
 
-            graphicsObj.DrawString(Change[(int)Language], myFont, myBrushDarkBlue, X + 5, Y + 195);
+            graphicsObj.DrawString(Change[Language], myFont, myBrushDarkBlue, X + 5, Y + 195);
             graphicsObj.FillRectangle(myBrushDarkRoyalBlue, X, (Y + 216), 320, 24);
 
-            graphicsObj.DrawString(defaults[(int)Language], myFont, myBrushWhite, X + 5, Y + 219);
+            graphicsObj.DrawString(defaults[Language], myFont, myBrushWhite, X + 5, Y + 219);
             graphicsObj.DrawImageUnscaled(SaveYellow, (X + 113), (Y + 220));
-            graphicsObj.DrawString(Calibrate[(int)Language], myFont, myBrushWhite, X + 163, Y + 219);
-            graphicsObj.DrawString(Files[(int)Language], myFont, myBrushWhite, X + 260, Y + 219);
+            graphicsObj.DrawString(Calibrate[Language], myFont, myBrushWhite, X + 163, Y + 219);
+            graphicsObj.DrawString(Files[Language], myFont, myBrushWhite, X + 260, Y + 219);
             graphicsObj.DrawLine(myPen2, X + 80, (Y + 216), X + 80, (Y + 240));
             graphicsObj.DrawLine(myPen2, X + 160, (Y + 216), X + 160, (Y + 240));
             graphicsObj.DrawLine(myPen2, X + 240, (Y + 216), X + 240, (Y + 240));
@@ -575,7 +575,7 @@ namespace CableTester
 
             graphicsObj.DrawLine(myPen1, X, Y + 37, X + 320, Y + 37);
             graphicsObj.DrawImageUnscaledAndClipped(BlueUPdownArrows, UPdownArrowsRectangle3);
-            graphicsObj.DrawString(Blink_rate[(int)Language], myFont, myBrushBlack, X + 160, Y + 190);
+            graphicsObj.DrawString(Blink_rate[Language], myFont, myBrushBlack, X + 160, Y + 190);
             graphicsObj.DrawString("1.0 Hz", myFont, myBrushBlack, X + 240, Y + 190);
             graphicsObj.FillRectangle(myBrushDarkRoyalBlue, X, (Y + 216), 320, 24);
             graphicsObj.DrawImageUnscaled(CableTestWhite, (X + 10), (Y + 220));
@@ -603,20 +603,20 @@ namespace CableTester
                 graphicsObj.DrawString("T568A", myFont, myBrushBlack, X + 30, Y + 9);
             if (Wire_Type == true)
             {
-                graphicsObj.DrawString(Pair_1_2[(int)Language], myFont, myBrushOrange, X + 5, Y + 136);
-                graphicsObj.DrawString(Pair_3_6[(int)Language], myFont, myBrushDarkGreen, X + 5, Y + 156);
+                graphicsObj.DrawString(Pair_1_2[Language], myFont, myBrushOrange, X + 5, Y + 136);
+                graphicsObj.DrawString(Pair_3_6[Language], myFont, myBrushDarkGreen, X + 5, Y + 156);
             }
             else
             {
-                graphicsObj.DrawString(Pair_1_2[(int)Language], myFont, myBrushDarkGreen, X + 5, Y + 136);
-                graphicsObj.DrawString(Pair_3_6[(int)Language], myFont, myBrushOrange, X + 5, Y + 156);
+                graphicsObj.DrawString(Pair_1_2[Language], myFont, myBrushDarkGreen, X + 5, Y + 136);
+                graphicsObj.DrawString(Pair_3_6[Language], myFont, myBrushOrange, X + 5, Y + 156);
             }
-            graphicsObj.DrawString(Pair_4_5[(int)Language], myFont, myBrushDarkBlue, X + 5, Y + 176);
-            graphicsObj.DrawString(Pair_7_8[(int)Language], myFont, myBrushBrown, X + 5, Y + 196);
+            graphicsObj.DrawString(Pair_4_5[Language], myFont, myBrushDarkBlue, X + 5, Y + 176);
+            graphicsObj.DrawString(Pair_7_8[Language], myFont, myBrushBrown, X + 5, Y + 196);
 
             // Unlike the coax and voice pages, the arguments here are in natural order, with the
             // label as {0} and the value as {1}.
-            DisplayString1 = string.Format("{0} {1:f1} %", VOP[(int)Language], 100*RJ45_NVP );
+            DisplayString1 = string.Format("{0} {1:f1} %", VOP[Language], 100*RJ45_NVP );
             graphicsObj.DrawString(DisplayString1, myFont, myBrushBlack, (X + 215), (Y + 111));
 
 
@@ -649,11 +649,11 @@ namespace CableTester
             if (Voice_mode == true)
             {
                 if ((Split_wire[1] != 7 || Split_wire[6] != 2) && (!remote_found || (remote_found && x_val[1] == Rposx[1] && x_val[6] == Rposx[2])))
-                    graphicsObj.DrawString(Split[(int)Language], myFont, myBrushRed, X + 260, Y + 136);
+                    graphicsObj.DrawString(Split[Language], myFont, myBrushRed, X + 260, Y + 136);
                 if ((Split_wire[2] != 6 || Split_wire[5] != 3) && (!remote_found || (remote_found && x_val[2] == Rposx[3] && x_val[5] == Rposx[6])))
-                    graphicsObj.DrawString(Split[(int)Language], myFont, myBrushRed, X + 260, Y + 156);
+                    graphicsObj.DrawString(Split[Language], myFont, myBrushRed, X + 260, Y + 156);
                 if ((Split_wire[3] != 5 || Split_wire[4] != 4) && (!remote_found || (remote_found && x_val[3] == Rposx[4] && x_val[4] == Rposx[5])))
-                    graphicsObj.DrawString(Split[(int)Language], myFont, myBrushRed, X + 260, Y + 176);
+                    graphicsObj.DrawString(Split[Language], myFont, myBrushRed, X + 260, Y + 176);
             }
             else
             {
@@ -661,13 +661,13 @@ namespace CableTester
                 // index 0 is expected to hold 2 and index 1 to hold 1. Index 6 expects 8, and
                 // index 7 expects 7.
                 if ((Split_wire[0] != 2 || Split_wire[1] != 1) && (!remote_found || (remote_found && x_val[0] == Rposx[1] && x_val[1] == Rposx[2])))
-                    graphicsObj.DrawString(Split[(int)Language], myFont, myBrushRed, X + 260, Y + 136);
+                    graphicsObj.DrawString(Split[Language], myFont, myBrushRed, X + 260, Y + 136);
                 if ((Split_wire[2] != 6 || Split_wire[5] != 3) && (!remote_found || (remote_found && x_val[2] == Rposx[3] && x_val[5] == Rposx[6])))
-                    graphicsObj.DrawString(Split[(int)Language], myFont, myBrushRed, X + 260, Y + 156);
+                    graphicsObj.DrawString(Split[Language], myFont, myBrushRed, X + 260, Y + 156);
                 if ((Split_wire[3] != 5 || Split_wire[4] != 4) && (!remote_found || (remote_found && x_val[3] == Rposx[4] && x_val[4] == Rposx[5])))
-                    graphicsObj.DrawString(Split[(int)Language], myFont, myBrushRed, X + 260, Y + 176);
+                    graphicsObj.DrawString(Split[Language], myFont, myBrushRed, X + 260, Y + 176);
                 if ((Split_wire[6] != 8 || Split_wire[7] != 7) && (!remote_found || (remote_found && x_val[6] == Rposx[7] && x_val[7] == Rposx[8])))
-                    graphicsObj.DrawString(Split[(int)Language], myFont, myBrushRed, X + 260, Y + 196);
+                    graphicsObj.DrawString(Split[Language], myFont, myBrushRed, X + 260, Y + 196);
             }
         
         }

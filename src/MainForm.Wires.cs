@@ -190,15 +190,15 @@ namespace CableTester
                 // show as the stripe.
                 if(Select_color((byte)(x_val[e] + 1)) != 0)
                 {
-                    graphicsObj.DrawLine(myPenMulti, X + (int)Rposx[e + 1], Y + 60,
-                        X + (int)Bposx[e + 1], Y + 103);
-                    graphicsObj.DrawLine(myPenWhite, X + (int)Rposx[e + 1], Y + 60,
-                        X + (int)Bposx[e + 1], Y + 103);
+                    graphicsObj.DrawLine(myPenMulti, X + Rposx[e + 1], Y + 60,
+                        X + Bposx[e + 1], Y + 103);
+                    graphicsObj.DrawLine(myPenWhite, X + Rposx[e + 1], Y + 60,
+                        X + Bposx[e + 1], Y + 103);
                 }
                 else
                 {
-                    graphicsObj.DrawLine(myPenMulti, X + (int)Rposx[e + 1], Y + 60,
-                        X + (int)Bposx[e + 1], Y + 103);
+                    graphicsObj.DrawLine(myPenMulti, X + Rposx[e + 1], Y + 60,
+                        X + Bposx[e + 1], Y + 103);
                 }
             }
         }
