@@ -182,30 +182,30 @@ namespace CableTester
         private void Display_capability(ushort Port_Status_capability)
         {
             //Port capability display                
-            if ((Port_Status_capability & (1 << 6)) != 0)
+            if ((Port_Status_capability & PORT_AUTO_NEG_COMPLETE) != 0)
             {
-                if (((Port_Status_capability & (1 << 1)) != 0) && ((Port_Status_capability & (1 << 0)) != 0))
+                if (((Port_Status_capability & PORT_REMOTE_10BT_FD) != 0) && ((Port_Status_capability & PORT_REMOTE_10BT) != 0))
                     graphicsObj.DrawString("  10Base-T     Full / Half Duplex", myFont, myBrushBlack, X + 15, Y + 70);
-                else if (((Port_Status_capability & (1 << 1)) == 0) && ((Port_Status_capability & (1 << 0)) != 0))
+                else if (((Port_Status_capability & PORT_REMOTE_10BT_FD) == 0) && ((Port_Status_capability & PORT_REMOTE_10BT) != 0))
                     graphicsObj.DrawString("  10Base-T     Half Duplex", myFont, myBrushBlack, X + 15, Y + 70);
-                else if (((Port_Status_capability & (1 << 1)) != 0) && ((Port_Status_capability & (1 << 0)) == 0))
+                else if (((Port_Status_capability & PORT_REMOTE_10BT_FD) != 0) && ((Port_Status_capability & PORT_REMOTE_10BT) == 0))
                     graphicsObj.DrawString("  10Base-T     Full Duplex", myFont, myBrushBlack, X + 15, Y + 70);
 
-                if (((Port_Status_capability & (1 << 3)) != 0) && ((Port_Status_capability & (1 << 2)) != 0))
+                if (((Port_Status_capability & PORT_REMOTE_100BTX_FD) != 0) && ((Port_Status_capability & PORT_REMOTE_100BTX) != 0))
                     graphicsObj.DrawString("100Base-TX   Full / Half Duplex", myFont, myBrushBlack, X + 15, Y + 90);
-                else if (((Port_Status_capability & (1 << 3)) == 0) && ((Port_Status_capability & (1 << 2)) != 0))
+                else if (((Port_Status_capability & PORT_REMOTE_100BTX_FD) == 0) && ((Port_Status_capability & PORT_REMOTE_100BTX) != 0))
                     graphicsObj.DrawString("100Base-TX   Half Duplex", myFont, myBrushBlack, X + 15, Y + 90);
-                else if (((Port_Status_capability & (1 << 3)) != 0) && ((Port_Status_capability & (1 << 2)) == 0))
+                else if (((Port_Status_capability & PORT_REMOTE_100BTX_FD) != 0) && ((Port_Status_capability & PORT_REMOTE_100BTX) == 0))
                     graphicsObj.DrawString("100Base-TX   Full Duplex", myFont, myBrushBlack, X + 15, Y + 90);
             }
 
             // Gigabit comes from bit 15 of the fast link register, not the capability word, so it
-            // is shown even when bit 6 is clear.
+            // is shown even when PORT_AUTO_NEG_COMPLETE is clear.
             if ((FastLink_Register & (1 << 15)) != 0)
                 graphicsObj.DrawString("1000Base-T     Full / Half Duplex", myFont, myBrushBlack, X + 5, Y + 110);
 
-            // Bit 4 of the capability word shows the flow control label.
-            if ((Port_Status_capability & (1 << 4)) != 0)
+            // PORT_REMOTE_SYM_PAUSE in the capability word shows the flow control label.
+            if ((Port_Status_capability & PORT_REMOTE_SYM_PAUSE) != 0)
                 graphicsObj.DrawString(Link_Flow_Control[Language], myFont, myBrushBlack, X + 160, Y + 40);
         }
 

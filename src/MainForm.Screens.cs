@@ -328,7 +328,7 @@ namespace CableTester
         /// </summary>
         void display_coax_short()
         {
-            if ((pair_short & 1) != 0)
+            if ((pair_short & SHORT1) != 0)
             {
                 graphicsObj.DrawLine(myPenRed, (X + 96), (Y + 59), (X + 100), (Y + 62));
                 graphicsObj.DrawString(Short[Language], myFont, myBrushRed, X + 270, Y + 136);

@@ -620,19 +620,19 @@ namespace CableTester
                 // 4/5, and normal mode checks 1/2, 3/6, 4/5 and 7/8.
                 if(Voice_mode) //In Voice Mode there are only three pairs
                 {
-                    if((pair_short & 0x1) != 0)
+                    if((pair_short & SHORT1) != 0)
                     {
                         if(Wshort && (Split_wire[1] != 0 || Split_wire[6] != 0))
                             graphicsObj.DrawString(Short[Language], myFont, myBrushRed, X + 270, Y + 136);
                     }
 
-                    if((pair_short & 0x2) != 0)
+                    if((pair_short & SHORT2) != 0)
                     {
                         if(Wshort && (Split_wire[2] != 0 || Split_wire[5] != 0))
                             graphicsObj.DrawString(Short[Language], myFont, myBrushRed, X + 270, Y + 156);
                     }
 
-                    if((pair_short & 0x4) != 0)
+                    if((pair_short & SHORT3) != 0)
                     {
                         if(Wshort && (Split_wire[3] != 0 || Split_wire[4] != 0))
                             graphicsObj.DrawString(Short[Language], myFont, myBrushRed, X + 270, Y + 176);
@@ -640,24 +640,24 @@ namespace CableTester
                 }
                 else //In Normal Mode there are four pairs
                 {
-                    if((pair_short & 0x1) != 0)
+                    if((pair_short & SHORT1) != 0)
                     {
                         if(Wshort && (Split_wire[0] != 0 || Split_wire[1] != 0))
                             graphicsObj.DrawString(Short[Language], myFont, myBrushRed, X + 270, Y + 136);
                     }
 
-                    if((pair_short & 0x2) != 0)
+                    if((pair_short & SHORT2) != 0)
                     {
                         if(Wshort && (Split_wire[2] != 0 || Split_wire[5] != 0))
                             graphicsObj.DrawString(Short[Language], myFont, myBrushRed, X + 270, Y + 156);
                     }
 
-                    if((pair_short & 0x4) != 0)
+                    if((pair_short & SHORT3) != 0)
                     {
                         if(Wshort && (Split_wire[3] != 0 || Split_wire[4] != 0))
                             graphicsObj.DrawString(Short[Language], myFont, myBrushRed, X + 270, Y + 176);
                     }
-                    if((pair_short & 0x8) != 0)
+                    if((pair_short & SHORT4) != 0)
                     {
                         if(Wshort && (Split_wire[6] != 0 || Split_wire[7] != 0))
                             graphicsObj.DrawString(Short[Language], myFont, myBrushRed, X + 270, Y + 196);
@@ -700,24 +700,24 @@ namespace CableTester
         /// </summary>
         private void Display_link(ushort Port_Status_link)
         {
-            if((Port_Status_link & 0x20) != 0)
+            if((Port_Status_link & PORT_STATUS_LINK_GOOD) != 0)
             {
-                if((Port_Status_link & 0x400) != 0)
+                if((Port_Status_link & PORT_STAT_SPEED_100MBIT) != 0)
                     graphicsObj.DrawString("100 Base-TX", myFont, myBrushBlack, X + 5, Y + 170);
                 else
                     graphicsObj.DrawString("10 Base-T", myFont, myBrushBlack, X + 5, Y + 170);
 
-                if((Port_Status_link & 0x80) != 0)
+                if((Port_Status_link & PORT_MDIX_STATUS) != 0)
                     graphicsObj.DrawString("MDI", myFont, myBrushBlack, X + 5, Y + 190);
                 else
                     graphicsObj.DrawString("MDI-X", myFont, myBrushBlack, X + 5, Y + 190);
 
-                if((Port_Status_link & 0x200) != 0)
+                if((Port_Status_link & PORT_STAT_FULL_DUPLEX) != 0)
                     graphicsObj.DrawString("FDX", myFont, myBrushBlack, X + 60, Y + 190);
                 else
                     graphicsObj.DrawString("HDX", myFont, myBrushBlack, X + 60, Y + 190);
 
-                if((Port_Status_link & 0x2000) != 0)
+                if((Port_Status_link & PORT_REVERSED_POLARITY) != 0)
                     graphicsObj.DrawString("Rev", myFont, myBrushBlack, X + 100, Y + 190);
             }
         }
