@@ -765,7 +765,7 @@ namespace CableTester
             enableButtons();
         }
 
-        private void printToolStripMenuItem_Click(object sender, EventArgs e)
+        private void saveImageToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int destinationWidth = 320;
             int destinationHeight = 240;
@@ -832,7 +832,7 @@ namespace CableTester
             result.Dispose();
         }
 
-        private void printFileToolStripMenuItem_Click(object sender, EventArgs e)
+        private void printImageToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int destinationWidth = 320;
             int destinationHeight = 240;

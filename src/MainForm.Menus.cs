@@ -349,8 +349,8 @@ namespace CableTester
 			
 			openFileToolStripMenuItem.Text = Open_File[Language];
 			saveFileToolStripMenuItem.Text = Save_File[Language];
-			printToolStripMenuItem.Text = Save_image[Language];
-			printFileToolStripMenuItem.Text = Print_image[Language];
+			saveImageToolStripMenuItem.Text = Save_image[Language];
+			printImageToolStripMenuItem.Text = Print_image[Language];
 			savePDFToolStripMenuItem.Text = Create_Report_Pdf[Language];
 			createCSVReportToolStripMenuItem.Text = Create_CSV_Report[Language];
 			
@@ -369,7 +369,7 @@ namespace CableTester
 			CableTester.Properties.Settings.Default.Save();
 		}
 		
-        void espanolToolStripMenuItem_Click(object sender, EventArgs e)
+        void chineseToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			Language = 1;
 			Refresh_Language();
@@ -377,7 +377,7 @@ namespace CableTester
 			CableTester.Properties.Settings.Default.Save();
 		}
 		
-		void françaisToolStripMenuItem_Click(object sender, EventArgs e)
+		void italianToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			Language = 2;
 			Refresh_Language();

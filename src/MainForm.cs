@@ -164,9 +164,9 @@ namespace CableTester
         private Button Delete_Test;
         private Label label3;
         private Button Delete_All_Tests;
-        private ToolStripMenuItem printToolStripMenuItem;
+        private ToolStripMenuItem saveImageToolStripMenuItem;
         private PrintDialog printDialog1;
-        private ToolStripMenuItem printFileToolStripMenuItem;
+        private ToolStripMenuItem printImageToolStripMenuItem;
         private ProgressBar progressBar1;
         private Button Begin_Download;
         private Label label4;
@@ -176,8 +176,8 @@ namespace CableTester
         private ToolStripMenuItem createCSVReportToolStripMenuItem;
         private ToolStripMenuItem languageToolStripMenuItem;
         private ToolStripMenuItem englishToolStripMenuItem;
-        private ToolStripMenuItem espanolToolStripMenuItem;
-        private ToolStripMenuItem françaisToolStripMenuItem;
+        private ToolStripMenuItem chineseToolStripMenuItem;
+        private ToolStripMenuItem italianToolStripMenuItem;
         private ToolStripMenuItem toolStripMenuItem1;
         private ToolStripMenuItem deutschToolStripMenuItem;
         private ToolStripMenuItem italianoToolStripMenuItem;

@@ -112,7 +112,7 @@ namespace CableTester.Tests
                 driver.Click("ReadFromCableTester");
                 string file = Driver.Temporary_file(".jpg");
                 driver.File_names.Enqueue(file);
-                driver.Click("printToolStripMenuItem");
+                driver.Click("saveImageToolStripMenuItem");
                 using (Bitmap image = new Bitmap(file))
                 {
                     Assert.Equal(ImageFormat.Jpeg.Guid, image.RawFormat.Guid);

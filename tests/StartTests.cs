@@ -29,7 +29,7 @@ namespace CableTester.Tests
         {
             using (Driver driver = new Driver())
             {
-                driver.Click("espanolToolStripMenuItem");
+                driver.Click("chineseToolStripMenuItem");
                 Assert.Equal("读取电缆测试仪", driver.Get<Button>("ReadFromCableTester").Text);
                 Driver.Settings().Reload();
                 Assert.Equal((byte)1, Driver.Settings()["Language"]);
