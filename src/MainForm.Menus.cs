@@ -112,26 +112,25 @@ namespace CableTester
 		
 		private void get_next_image(byte file)
 		{
-			int ImgWidth = 240;
-            int ImgHeight = 320;
+			int ImgHeight = 240;
+            int ImgWidth = 320;
             
            	float scalar = 0;
-			float scalarheight = 0;
 			float scalarwidth = 0;
+			float scalarheight = 0;
 			
 			// Both factors are 3 (960/320 and 720/240), so scalar is 3.
-			scalarheight = (960f/ImgHeight);
-			scalarwidth =  (720f/ImgWidth); 
+			scalarwidth = (960f/ImgWidth);
+			scalarheight =  (720f/ImgHeight); 
             
-           	if(scalarwidth < scalarheight)
-            	scalar = scalarwidth;
-            else
+           	if(scalarheight < scalarwidth)
             	scalar = scalarheight;
+            else
+            	scalar = scalarwidth;
             
-            // Width is built from the height and the other way round because the capture is
-            // landscape, 320 wide by 240 high. This gives 960 by 720.
-            int NewImgWidth = (int)(ImgHeight * scalar);
-            int NewImgHeight = (int)(ImgWidth * scalar);
+            // This gives 960 by 720.
+            int NewImgWidth = (int)(ImgWidth * scalar);
+            int NewImgHeight = (int)(ImgHeight * scalar);
             
             
             restore_file_data(file);
@@ -180,7 +179,7 @@ namespace CableTester
         int index;
         int j;
         float coord_x;
-        float coord_y;
+        float picture_x;
         float picture_y;
         float text_spacing_before; 
 		    
@@ -203,7 +202,7 @@ namespace CableTester
            			Document  PdfDoc = new iTextSharp.text.Document(iTextSharp.text.PageSize.Letter,0F, 0F, 0F, 0F);
            			PdfWriter writer = PdfWriter.GetInstance(PdfDoc,  new FileStream(FileDialog.FileName, FileMode.Create));
            			PdfDoc.Open();
-           			coord_y = 10F;
+           			picture_x = 10F;
            			coord_x = 10F;
            			picture_y = 160F;
            			text_spacing_before = 20F;
@@ -218,7 +217,7 @@ namespace CableTester
            					// down. picture_y takes the values 160, 355, 545 and 735.
            					if(j == 3)
 							{
-								coord_y = 10F;
+								picture_x = 10F;
            						coord_x = 10F;
            						picture_y = 355F;
            						text_spacing_before = 195F;
@@ -226,7 +225,7 @@ namespace CableTester
 
 							else if(j == 6)
 							{
-								coord_y = 10F;
+								picture_x = 10F;
            						coord_x = 10F;
            						picture_y = 545F;
            						text_spacing_before = 190F;
@@ -234,7 +233,7 @@ namespace CableTester
 
 							else if(j == 9)
 							{
-								coord_y = 10F;
+								picture_x = 10F;
            						coord_x = 10F;
            						picture_y = 735F;
            						text_spacing_before = 190F;
@@ -245,7 +244,7 @@ namespace CableTester
            						// first-row layout.
            						PdfDoc.NewPage();
            						j = 0;
-								coord_y = 10F;
+								picture_x = 10F;
            						coord_x = 10F;
            						picture_y = 160F;
            						text_spacing_before = 20F;
@@ -258,10 +257,9 @@ namespace CableTester
 							iTextSharp.text.Image PdfImage = iTextSharp.text.Image.GetInstance(Path.GetFullPath("temp.jpg"));
 							// The 960 by 720 JPEG is scaled down to fit 180 by 270 points.
 							PdfImage.ScaleToFit(180f, 270);
-							// coord_y is used as the horizontal position here. iTextSharp measures
-							// from the bottom-left, so picture_y is subtracted from the page
-							// height.
-							PdfImage.SetAbsolutePosition(coord_y, PdfDoc.PageSize.Height - picture_y);
+							// iTextSharp measures from the bottom-left, so picture_y is subtracted
+							// from the page height.
+							PdfImage.SetAbsolutePosition(picture_x, PdfDoc.PageSize.Height - picture_y);
 							PdfDoc.Add(PdfImage);
 							PdfParagraph = new iTextSharp.text.Paragraph(TestName.Text);
 							PdfParagraph.SpacingBefore = text_spacing_before;
@@ -270,7 +268,7 @@ namespace CableTester
 							PdfDoc.Add(PdfParagraph);
 							// The next column is 205 points to the right, giving x positions 10,
 							// 215 and 420.
-							coord_y = coord_y + 205F;
+							picture_x = picture_x + 205F;
            					coord_x = coord_x + 205F;
            					// Only the first caption in a row gets the extra spacing that pushes
            					// it below that row's images.
