@@ -471,12 +471,8 @@ namespace CableTester
             // 0, 6, 13, 21), so overlapping short bars and their end dots stay apart.
             int[] l = new int[]{ 0, 6, 13, 21 };
             int[] m = new int[]{ 105, 95, 85, 75 };
-            int[] n;
-            int[] o = new int[10];
-
-            // n and o refer to the same fresh array, so every lane starts at 0 (unassigned) on
-            // each call.
-            n = o;
+            // A fresh array on each call, so every lane starts at 0 (unassigned).
+            int[] n = new int[10];
 
             if(Wshort)
             {

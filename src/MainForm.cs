@@ -257,7 +257,7 @@ namespace CableTester
         {
             int iRetVal;
             bool bStatus = false;
-            byte[] tmp = new byte[size];
+            byte[] tmp;
  
             // If we have an handle to the device
             if (GetHidDevice())
